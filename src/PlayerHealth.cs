@@ -47,11 +47,11 @@ public class PlayerHealth : MonoBehaviour
             transform.FindChild("3rd Time Accident").gameObject.SetActive(false);
         }
 
-        // This band only switches the first damage visual on, so later visuals from lower bands
-        // stay as they are after a repair.
         if (currentHealth >= 75 && currentHealth < 100)
         {
             transform.FindChild("1st Time Accident").gameObject.SetActive(true);
+            transform.FindChild("2nd Time Accident").gameObject.SetActive(false);
+            transform.FindChild("3rd Time Accident").gameObject.SetActive(false);
             carhealthImage.GetComponent<Image>().sprite = carhealthimages[1];
 
         }

@@ -6,11 +6,10 @@ public class boostTime : MonoBehaviour {
 
     public Slider slider;
 
-    void Update()
+    void OnEnable()
     {
 
-        // A new coroutine starts every frame, so several of them overlap and each resets the
-        // slider to 1.
+        // Starts once each time the boost display is shown, so the slider drains over the boost.
         StartCoroutine(BoostSliderValue(5));
 
 
