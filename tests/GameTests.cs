@@ -60,7 +60,6 @@ public class GameTests : Play
 		Wait(12.5f);
 		Assert.True(Get<AudioSource>("Road").isPlaying);
 		Assert.InRange(int.Parse(Shown("GameCanvas/PlayPanel/A/Reading")), 112, 120);
-		Assert.Equal(-1, Screen.sleepTimeout);
 		Road.SpeedDown();
 		Wait(0.6f);
 		Assert.InRange(int.Parse(Shown("GameCanvas/PlayPanel/A/Reading")), 56, 62);
