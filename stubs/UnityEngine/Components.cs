@@ -16,7 +16,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A box of the given size around its object's position.</summary>
-	public class Collider2D : Behaviour
+	public class Collider2D : Component
 	{
 		public Vector2 size = new Vector2(1, 1);
 
@@ -82,12 +82,12 @@ namespace UnityEngine
 		/// <summary>Either a curve times a multiplier, or a constant between two values.</summary>
 		public class MinMaxCurve
 		{
-			public readonly float multiplier, constantMax;
+			public readonly float multiplier, constantMin, constantMax;
 			public readonly AnimationCurve curve;
 
 			public MinMaxCurve(float multiplier, AnimationCurve curve) { this.multiplier = multiplier; this.curve = curve; }
 
-			public MinMaxCurve(float constantMin, float constantMax) { multiplier = constantMin; this.constantMax = constantMax; }
+			public MinMaxCurve(float constantMin, float constantMax) { this.constantMin = constantMin; this.constantMax = constantMax; }
 		}
 	}
 
