@@ -185,9 +185,9 @@ public class Bg_scrolling : MonoBehaviour
 							boostsPartial[1].gameObject.SetActive(false);
 						}
 				} 
-				// Health between 50 and 75 gets a milder boost using the other two particle
+				// Health below 100 gets a milder boost using the other two particle
 				// systems, so boostsPartial needs at least four entries.
-				if(playerhealth.currentHealth <= 75 && playerhealth.currentHealth>50){
+				if(playerhealth.currentHealth < 100){
 					GameObject.Find("GameCanvas").transform.FindChild ("PlayPanel").FindChild ("BoostImage").gameObject.SetActive (true);
 					if (scrollspeed > -40) {
 						scrollspeed -= 2 * Time.deltaTime;

@@ -23,11 +23,11 @@ public class MenuManager : MonoBehaviour {
     public Slider soundeffectslider;
 
     /// <summary>
-    /// Volumes are reset to -28 and -5 on every menu load, overwriting values saved by MixLevels.
+    /// Volumes default to -28 and -5 until MixLevels has saved others.
     /// </summary>
     void Awake () {
-        PlayerPrefs.SetFloat("Musicvol",-28);
-        PlayerPrefs.SetFloat("sfxvol",-5);
+        PlayerPrefs.SetFloat("Musicvol",PlayerPrefs.GetFloat("Musicvol",-28));
+        PlayerPrefs.SetFloat("sfxvol",PlayerPrefs.GetFloat("sfxvol",-5));
 	}
 
     void Start() {

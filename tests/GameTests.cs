@@ -262,6 +262,21 @@ public class GameTests : Play
 	}
 
 	[Fact]
+	public void BoostTakenWhenHurtIsMilderAndEnds()
+	{
+		Load("MainScene");
+		Wait(4.1f);
+		Health.TakeDamage(25);
+		Health.TakeDamage(25);
+		Spawn("Boost", PlayerAt);
+		Wait(0.04f);
+		Assert.True(Find("Road/BoostParticles3").activeSelf);
+		Assert.Equal(8, Get<GameController>("GameController").scorevalue);
+		Wait(5.2f);
+		Assert.False(Road.boost);
+	}
+
+	[Fact]
 	public void FourthCrashEndsTheGameWithThePanelTwoSecondsLater()
 	{
 		StartInRightLane();

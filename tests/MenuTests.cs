@@ -18,7 +18,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void VolumesAreStoredAndAppliedAndEachMenuLoadResetsThem()
+	public void VolumesAreStoredAppliedAndKeptOverMenuLoads()
 	{
 		Load("Main_Menu");
 		Get<MixLevels>("MenuManager").SetMusicLvl(-10);
@@ -26,9 +26,9 @@ public class MenuTests : Play
 		Assert.Equal(-10, Scenes.mixer.values["MusicVol"]);
 		Assert.Equal(-2, PlayerPrefs.GetFloat("sfxvol"));
 		Load("Main_Menu");
-		Assert.Equal(-28, Scenes.mixer.values["MusicVol"]);
-		Assert.Equal(-5, Scenes.mixer.values["sfxVol"]);
-		Assert.Equal(-5, Get<Slider>("Canvas/SettingsPanel/Sfx").value);
+		Assert.Equal(-10, Scenes.mixer.values["MusicVol"]);
+		Assert.Equal(-2, Scenes.mixer.values["sfxVol"]);
+		Assert.Equal(-2, Get<Slider>("Canvas/SettingsPanel/Sfx").value);
 	}
 
 	[Fact]

@@ -59,7 +59,7 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key) => Values.TryGetValue(key, out object v) && v is int i ? i : 0;
-		public static float GetFloat(string key) => Values.TryGetValue(key, out object v) && v is float f ? f : 0f;
+		public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key) => Values.TryGetValue(key, out object v) && v is string s ? s : "";
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
