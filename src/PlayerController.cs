@@ -28,11 +28,7 @@ public class PlayerController : MonoBehaviour {
     /// </summary>
     void FixedUpdate()
     {
-        Vector2 movementVector = Vector2.zero;
-
-        movementVector = Input.acceleration;
-
-        movement = new Vector2(movementVector.x, movementVector.y);
+        movement = Input.acceleration;
 
        
         rb.velocity = movement * Speed;

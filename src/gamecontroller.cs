@@ -93,9 +93,9 @@ public class GameController : MonoBehaviour {
                Vector3 SpawnPositionfromtop = new Vector3(Random.Range(1.5f, SpawnValue.x), SpawnValue.y, SpawnValue.z);
                Vector3 spawnPositionfromDown = new Vector3(Random.Range(-SpawnValue.x, -1.3f), SpawnValue.y, SpawnValue.z);
                // Non-normalized quaternion passed as the rotation for cars from the top.
-               Quaternion SpawnRotation = new Quaternion(180, 00, 0, 0);
+               Quaternion SpawnRotation = new Quaternion(180, 0, 0, 0);
 
-               GameObject car = Instantiate(topcar, SpawnPositionfromtop, SpawnRotation) as GameObject;
+               GameObject car = Instantiate(topcar, SpawnPositionfromtop, SpawnRotation);
                car.GetComponent<Mover> ().Speed = topcarspeed;
 
                Instantiate(downcar, spawnPositionfromDown, Quaternion.identity);
