@@ -19,7 +19,7 @@ public class EvasiveManover : MonoBehaviour {
 	float targetmaneuover;
 	Rigidbody2D rb;
 	public Boundery boundery;
-	int[] temp = { -1, 1 };
+	int[] directions = { -1, 1 };
 	
 	
 	void Awake(){
@@ -38,7 +38,7 @@ public class EvasiveManover : MonoBehaviour {
 		while (true)
 		{
 			// Random magnitude between 1 and dadge with a random sign, left or right.
-			targetmaneuover = Random.Range(1, dadge) * -temp[Random.Range(0, temp.Length)];
+			targetmaneuover = Random.Range(1, dadge) * -directions[Random.Range(0, directions.Length)];
 
 			yield return new WaitForSeconds(Random.Range(maneuvertime.x, maneuvertime.y));
 			// After each maneuver the car straightens for one second.
